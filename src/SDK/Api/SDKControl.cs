@@ -31,8 +31,7 @@ namespace SDK.Api
 		}
 		public void exitApp () {
 
-			// This starts the SDK; the client call is startSDK, not exitApp.
-			client.startSDK ();
+			client.exitApp ();
 		}
 
 		public void showTest (string str) {
