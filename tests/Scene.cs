@@ -26,6 +26,8 @@ public class Scene
         g.transform.position = new Vector3(x, y);
         return g;
     }
+    public static T Add<T>(string name, float x = 0, float y = 0, string tag = "Untagged", int layer = 0) where T : Component, new() =>
+        Go(name, x, y, tag, layer).AddComponent<T>();
     public static BoxCollider2D Box(GameObject g, float w = 1, float h = 1)
     {
         var b = g.AddComponent<BoxCollider2D>();
@@ -62,9 +64,13 @@ public class Scene
     {
         Services();
         var g = Go("ball", x, y, layer: 8);
+        g.tag = "Player";
+        Go("body").transform.parent = g.transform;
+        g.transform.GetChild(0).gameObject.AddComponent<BodiControl>();
         Box(g, 0.5f, 0.5f);
         g.AddComponent<Rigidbody2D>();
         var p = g.AddComponent<PlayerControl>();
+        g.transform.GetChild(0).GetComponent<BodiControl>()._pl = p;
         p._skeani = g.AddComponent<SkeletonAnimator>();
         p.animator = g.AddComponent<Animator>();
         p.animatorController = Enumerable.Range(0, 8).Select(i => new RuntimeAnimatorController { name = "ctl" + i }).ToArray();

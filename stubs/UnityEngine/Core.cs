@@ -62,6 +62,9 @@ namespace UnityEngine {
 			return (T)Add(new T());
 		}
 		Component Add(Component c) {
+			// As Unity's serialization does, a script's public arrays start empty, not null.
+			foreach (var f in c.GetType().GetFields().Where(f => f.FieldType.IsArray && f.GetValue(c) == null))
+				f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 			c.gameObject = this;
 			comps.Add(c);
 			if (activeInHierarchy && !Host.loading) Host.Wake(c);
