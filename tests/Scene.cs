@@ -36,7 +36,7 @@ public class Scene
     }
     public static void Run(float seconds, float dt = 0.02f)
     {
-        for (float t = 0; t < seconds - 1e-4f; t += dt) Host.Step(dt);
+        for (int i = (int)System.Math.Round(seconds / dt); i > 0; i--) Host.Step(dt);
     }
     public static Collision2D Hit(GameObject other, float px, float py, float nx = 0, float ny = 1) =>
         new Collision2D { gameObject = other, contacts = new[] { new ContactPoint2D { point = new Vector2(px, py), normal = new Vector2(nx, ny) } } };
