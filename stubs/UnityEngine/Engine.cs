@@ -10,7 +10,7 @@ namespace UnityEngine {
 		public static float time, deltaTime, smoothDeltaTime;
 	}
 
-	public enum KeyCode { None = 0, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
+	public enum KeyCode { UpArrow = 273, RightArrow = 275, LeftArrow = 276 }
 
 	public static class Input {
 		internal static HashSet<string> held = new HashSet<string>(), last = new HashSet<string>(), down = new HashSet<string>();

@@ -14,7 +14,6 @@ namespace UnityEngine {
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0f, 1f);
-		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float Repeat(float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
 		public static bool Approximately(float a, float b) => Abs(b - a) < Math.Max(1E-06f * Math.Max(Abs(a), Abs(b)), float.Epsilon * 8f);
 		public static float MoveTowards(float current, float target, float maxDelta) =>
@@ -39,7 +38,6 @@ namespace UnityEngine {
 		public Vector2 normalized => magnitude > 1E-05f ? this / magnitude : zero;
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
 		public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
 		public static bool operator ==(Vector2 a, Vector2 b) => ((Vector3)(a - b)).magnitude < 1E-05f;
@@ -49,11 +47,7 @@ namespace UnityEngine {
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) {
-			Vector2 d = target - current;
-			float m = d.magnitude;
-			return m == 0f || m <= maxDistanceDelta ? target : current + d / m * maxDistanceDelta;
-		}
+		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) => Vector3.MoveTowards(current, target, maxDistanceDelta);
 		public override string ToString() => $"({x:F2}, {y:F2})";
 	}
 
@@ -107,13 +101,10 @@ namespace UnityEngine {
 		public static Color black => new Color(0f, 0f, 0f);
 	}
 
-	public struct Color32 {
-		public byte r, g, b, a;
-	}
+	public struct Color32 { }
 
 	public static class Random {
 		static readonly System.Random rng = new System.Random();
 		public static int Range(int min, int max) => rng.Next(min, max);
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 	}
 }
