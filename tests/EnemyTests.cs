@@ -70,21 +70,6 @@ public class EnemyTests : Scene
     }
 
     [Fact]
-    public void E2_StompedWhileIdleStopsThenExplodes()
-    {
-        Host.Load(Services);
-        var e = Bomb(0, 1);
-        e.ListPos = new[] { -5f, 5f };
-        Host.Step(0.02f);
-        e.hit();
-        Assert.Equal((0f, 0), (e.speed, e.direction));
-        Run(2.9f);
-        Assert.False(e == null);
-        Run(0.2f);
-        Assert.True(e == null);
-    }
-
-    [Fact]
     public void E3_JumperJumpsAfterEachLandingAndTakesTwoHits()
     {
         Host.Load(Services);
@@ -214,13 +199,16 @@ public class EnemyTests : Scene
     [Theory]
     [InlineData(0.5f, 4)]
     [InlineData(2f, 5)]
-    public void B1_BombBlastCostsBoss1OneHpWithin08(float away, int hp)
+    public void B1_StompedBombStopsThenItsBlastCostsBoss1OneHpWithin08(float away, int hp)
     {
         var (p, b) = Boss1(5, 4);
-        var e = Bomb(4 + away, 0, 0);
+        var e = Bomb(4 + away, 1);
         Host.Step(0.02f);
         e.hit();
-        Run(4.1f);
+        Assert.Equal((0f, 0), (e.speed, e.direction));
+        Run(2.9f);
+        Assert.False(e == null);
+        Run(1.2f);
         Assert.Equal(hp, b.hp);
         Assert.Equal(-2, b.rb2d.angularVelocity, 3);
     }

@@ -101,15 +101,8 @@ namespace UnityEngine {
 	}
 
 	public class Behaviour : Component {
-		internal bool on = true, awake, started;
-		public bool enabled {
-			get => on;
-			set {
-				if (on == value) return;
-				on = value;
-				if (gameObject != null && gameObject.activeInHierarchy) Host.Send(this, value ? "OnEnable" : "OnDisable");
-			}
-		}
+		public bool enabled = true;
+		internal bool awake, started;
 	}
 
 	public class MonoBehaviour : Behaviour {
@@ -319,7 +312,7 @@ namespace UnityEngine {
 			foreach (var c in o.comps.Where(c => !(c is Transform))) {
 				var n = (Component)Activator.CreateInstance(c.GetType());
 				n.gameObject = g;
-				if (c is Behaviour b) ((Behaviour)n).on = b.on;
+				if (c is Behaviour b) ((Behaviour)n).enabled = b.enabled;
 				g.comps.Add(n);
 				map[c] = n;
 			}
