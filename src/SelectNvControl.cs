@@ -10,6 +10,7 @@ public class SelectNvControl : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        PlayerPrefs.SetInt("unlocknv0", 1);
     }
     public void ChangeTextAll()
     {

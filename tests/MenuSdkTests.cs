@@ -70,7 +70,6 @@ public class MenuSdkTests : Scene
     [Fact]
     public void U2_ShopEquipsOwnedAndBuysOnlyWhenPaid()
     {
-        PlayerPrefs.SetInt("unlocknv0", 1);
         PlayerPrefs.SetInt("unlocknv1", 1);
         nvControl[] n = null;
         Host.Load(() =>
@@ -94,6 +93,8 @@ public class MenuSdkTests : Scene
         n[2].ClickMe();
         Assert.Equal(new[] { "Select", "Equied", "Select" }, Labels());
         Assert.Equal(1, PlayerPrefs.GetInt("slnv"));
+        n[0].ClickMe();
+        Assert.Equal((0, "Equied Select Select"), (PlayerPrefs.GetInt("slnv"), string.Join(" ", Labels())));
         n[2].ChackActive(false);
         Assert.False(n[2]._ani.gameObject.activeSelf);
     }
