@@ -112,10 +112,12 @@ void Touch(string what) {
     Frame();
 }
 
+void MenuLine() => Console.WriteLine("menu: " + string.Join(" | ", tiles.Select(t => t._textTus.text)));
+
 Application.LoadLevel(1);
 Menu();
 Host.Step(dt);
-Console.WriteLine("menu: " + string.Join(" | ", tiles.Select(t => t._textTus.text)));
+MenuLine();
 string line;
 while ((line = Console.ReadLine()) != null) {
     var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -130,13 +132,13 @@ while ((line = Console.ReadLine()) != null) {
             things.Clear();
             Level();
             Host.Step(dt);
-        } else Console.WriteLine("menu: " + string.Join(" | ", tiles.Select(t => t._textTus.text)));
+        } else MenuLine();
     } else if (w[0] == "menu") {
         Application.LoadLevel(1);
         Host.Clear();
         Menu();
         Host.Step(dt);
-        Console.WriteLine("menu: " + string.Join(" | ", tiles.Select(t => t._textTus.text)));
+        MenuLine();
         continue;
     } else if (w[0] == "touch") Touch(w[1]);
     else {
