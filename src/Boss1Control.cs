@@ -39,9 +39,8 @@ public class Boss1Control : BControl
     {
         if (isRun)
         {
-            // The boss travels by spinning its body. The speed is scaled by smoothDeltaTime, so it
-            // shrinks as the frame time shrinks.
-            rb2d.angularVelocity = (speed * direction) * Time.smoothDeltaTime;
+            // The boss travels by spinning its body.
+            rb2d.angularVelocity = speed * direction;
             // At 3 hp, the first run ends once |x| passes 5.3. Setting Attack3First switches later
             // landings to spawning a minion.
             if (hp == 3 && !Attack3First)

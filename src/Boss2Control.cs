@@ -36,14 +36,12 @@ public class Boss2Control : BControl
     {
         base.DoStart();
         Callrun();
-        hp = 3;
-        _hpb.ChangeHp(3);
+        _hpb.ChangeHp(hp);
     }
 
     protected override void DoUpdate()
     {
         base.DoUpdate();
-        // Unlike Boss1, the spin speed here is not scaled by frame time.
         if (bossState == BossState.run)
         {
             rb2d.angularVelocity = speed * direction;
@@ -153,13 +151,13 @@ public class Boss2Control : BControl
         {
             if (bossState == BossState.run)
             {
-                if(canAttack) Attack();
+                IsJump = false;
+                if(canAttack) { canAttack = false; Attack(); }
                 else  if (!callJump)
                 {
                     callJump = true;
                     Invoke("CallJump", 1f);
                 }
-                IsJump = false;
                 return;
             }
             // By hp: 6 opens one door on the boss's side, 5 or 4 open two doors 4 s apart, and 3

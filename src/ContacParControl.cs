@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Pressable item. Any tag but Untagged, ground or star wakes the animator and clears isTat. On
-/// exit, isTat is set after delayTime.
+/// the exit of such a tag, isTat is set after delayTime.
 /// </summary>
 public class ContacParControl : MonoBehaviour
 {
@@ -40,7 +40,7 @@ public class ContacParControl : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D col)
     {
-        if (col.gameObject.tag != "Untagged" && col.gameObject.tag != "ground" && !NotBack)
+        if (col.gameObject.tag != "Untagged" && col.gameObject.tag != "ground" && col.gameObject.tag != "star" && !NotBack)
         {
             Invoke("Tat", delayTime);
         }

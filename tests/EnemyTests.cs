@@ -145,7 +145,7 @@ public class EnemyTests : Scene
         Assert.Equal(new[] { false, false, false, false, false, false, false, true }, Pressed(b));
         Run(1.9f);
         Assert.Equal(new[] { false, true, true, true, true, true, true, true }, Pressed(b));
-        Assert.Equal(2, b.rb2d.angularVelocity, 3);
+        Assert.Equal(100, b.rb2d.angularVelocity, 3);
         b.transform.position = new Vector3(-6.1f, 0);
         Host.Step(0.02f);
         Assert.Equal((5.8f, "yellow"), (b.transform.position.x, b._ani.state));
@@ -210,7 +210,7 @@ public class EnemyTests : Scene
         Assert.False(e == null);
         Run(1.2f);
         Assert.Equal(hp, b.hp);
-        Assert.Equal(-2, b.rb2d.angularVelocity, 3);
+        Assert.Equal(-100, b.rb2d.angularVelocity, 3);
     }
 
     static (PlayerControl, Boss2Control) Boss2()
@@ -221,7 +221,7 @@ public class EnemyTests : Scene
         {
             p = Player(1, -2);
             b = Add<Boss2Control>("boss2", 2, 0, "boss1");
-            (b._hpb, b._ani, b.rb2d, b.hightJump, b.speed, b.LimitPos, b.EffDes, b.E) = (Icons(6), b.gameObject.AddComponent<Animator>(), b.gameObject.AddComponent<Rigidbody2D>(), 5, 100, new[] { -3f, 3f }, Prefab("effDes"), Prefab("e3"));
+            (b._hpb, b._ani, b.rb2d, b.hp, b.hightJump, b.speed, b.LimitPos, b.EffDes, b.E) = (Icons(6), b.gameObject.AddComponent<Animator>(), b.gameObject.AddComponent<Rigidbody2D>(), 6, 5, 100, new[] { -3f, 3f }, Prefab("effDes"), Prefab("e3"));
             var e3 = b.E.AddComponent<E3Control>();
             (e3.rb2d, e3.EfDes) = (b.E.AddComponent<Rigidbody2D>(), Prefab("fx"));
             b.CuaTrai = new[] { Saw(-3), Saw(-3) };
@@ -255,9 +255,11 @@ public class EnemyTests : Scene
     public void B2_Boss2RunsJumpsOpensADoorCanBeHitAndRunsWhenTheSawIsBack()
     {
         var (p, b) = Boss2();
-        Assert.Equal(3, Shown(b._hpb));
+        Assert.Equal(6, Shown(b._hpb));
+        Run(1.02f);
         AttackAtLeftEnd(b, 6);
         Assert.Equal(-3, b.transform.position.x);
+        Land(b);
         Assert.True(b.CuaTrai[0].activeSelf);
         Assert.Equal("yellow", b._ani.state);
         Touch(p, b);
@@ -269,6 +271,11 @@ public class EnemyTests : Scene
         Assert.True(Running(b));
         Touch(p, b);
         Assert.Equal(2, p.hp);
+        Run(1.02f);
+        Land(b);
+        b.rb2d.velocity = Vector2.zero;
+        Run(1.02f);
+        Assert.Equal(5, b.rb2d.velocity.y);
     }
 
     [Theory]

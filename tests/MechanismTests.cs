@@ -230,11 +230,15 @@ public class MechanismTests : Scene
         c._ani.enabled = false;
         Host.Step(0.02f);
         Assert.Equal(Vector3.zero, c.con.localPosition);
-        c.gameObject.SendMessage("OnTriggerEnter2D", Box(Go("star", 0, 0, "star")));
+        var star = Box(Go("star", 0, 0, "star"));
+        c.gameObject.SendMessage("OnTriggerEnter2D", star);
         Assert.False(c._ani.enabled);
         var ball = Box(Go("ball", 0, 0, "Player"));
         c.gameObject.SendMessage("OnTriggerEnter2D", ball);
         Assert.True(c._ani.enabled);
+        c.gameObject.SendMessage("OnTriggerExit2D", star);
+        Run(0.6f);
+        Assert.False(c._ani.GetBool("isTat"));
         c.gameObject.SendMessage("OnTriggerExit2D", ball);
         Run(0.4f);
         Assert.False(c._ani.GetBool("isTat"));
