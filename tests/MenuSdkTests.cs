@@ -129,6 +129,7 @@ public class MenuSdkTests : Scene
         Assert.Equal("market://details?id=" + Application.identifier, Application.openedURL);
         Assert.Contains("position = 2", Log(() => new BannerAdControl().showBanner(2)));
         Assert.Contains("param = p", Log(() => new InterstitialAdControl().showAds("p")));
+        Assert.Contains("Dummy load ad", Log(new InterstitialAdControl().LoadAndShowTimeAds));
         Assert.Contains("admob_video_ads_id = v", Log(() => new RewaredAdControl().loadRewarded("v")));
     }
 

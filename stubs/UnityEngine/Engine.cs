@@ -162,9 +162,10 @@ namespace UnityEngine {
 	}
 
 	/// <summary>The Android device's stand-in: the current activity answers getPackageName with Application.identifier.</summary>
-	public class AndroidJavaObject {
+	public class AndroidJavaObject : IDisposable {
 		public T Call<T>(string methodName, params object[] args) =>
 			methodName == "getPackageName" ? (T)(object)Application.identifier : throw new NotSupportedException(methodName);
+		public void Dispose() { }
 	}
 	public class AndroidJavaClass : AndroidJavaObject {
 		public AndroidJavaClass(string className) { }

@@ -34,9 +34,10 @@ namespace SDK.Api
 			client.showAds ();
 		}
 		/// <summary>
-		/// Only calls showAds; no load is requested first.
+		/// Requests a load, then shows.
 		/// </summary>
 		public void LoadAndShowTimeAds(){
+			client.loadAds ();
 			client.showAds ();
 		}
 		public void loadAndShowAds (string param)

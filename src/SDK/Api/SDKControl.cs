@@ -61,8 +61,8 @@ namespace SDK.Api
 		/// </summary>
 		public string GetPackageName()
 		{
-			AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
+			using AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			using AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
 			string packageName = currentActivity.Call<string>("getPackageName");
 			return packageName;
 		}
