@@ -17,7 +17,7 @@ public class CreateQuaiControl : MonoBehaviour
     }
     void CreateEnemy()
     {
-        GameObject a = (GameObject)Instantiate(E[0]);
+        GameObject a = Instantiate(E[0]);
         // Only E[0] is spawned, and LimitPos is handed to it as ListPos only when it is set.
         if (LimitPos != null && LimitPos.Length > 0)
         {

@@ -22,8 +22,7 @@ namespace SDK.Api
 		}
 
 		public string getRewardedAdsInfo () {
-			string data = client.getRewardedAdsInfo ();
-			return data;
+			return client.getRewardedAdsInfo ();
 		}
 		public void setRewardedVideoListener () {
 			

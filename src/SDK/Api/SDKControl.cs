@@ -63,8 +63,7 @@ namespace SDK.Api
 		{
 			using AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			using AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
-			string packageName = currentActivity.Call<string>("getPackageName");
-			return packageName;
+			return currentActivity.Call<string>("getPackageName");
 		}
 		// cac ham lien quan den store
 		public void RateGame(){
