@@ -14,10 +14,10 @@ public class E3Control : EControl {
 	public GameObject EfDes;
 	public float hightJump;
 	private float hp;
-	private bool isGroud = true;
+	private bool isGround = true;
 	protected override void DoStart(){
 		base.DoStart ();
-		if (isGroud) {
+		if (isGround) {
 			Invoke ("Jump", 1.5f);
 		}
 		hp = 2f;
@@ -28,7 +28,7 @@ public class E3Control : EControl {
 		if (ListPos.Length > 0) {
 			// Direction flips only on the ground, so a jump arc keeps its heading. Clamping always
 			// applies.
-			if (isGroud) {
+			if (isGround) {
 				if (transform.position.x <= ListPos [0]) {
 						direction = -1;
 				} else if (transform.position.x >= ListPos [1]) {
@@ -58,15 +58,15 @@ public class E3Control : EControl {
 	void Jump(){
 		// Horizontal push opposes direction: direction 1 gives -1.5.
 		rb2d.velocity = new Vector2 (direction * -1.5f, hightJump);
-		isGroud = false;
+		isGround = false;
 	}
 	void OnCollisionEnter2D(Collision2D col){
 		if (col.enabled) {
 			if (!Mathf.Approximately (col.contacts [0].normal.y, 1f)) {
 				direction = -(int)Mathf.Sign (col.contacts [0].normal.x);
-			} else if (!isGroud) {
+			} else if (!isGround) {
 				if (rb2d.velocity.y <= 0.1f) {
-					isGroud = true;
+					isGround = true;
 					// Cancel first so two pending jumps never stack.
 					CancelInvoke ("Jump");
 					Invoke ("Jump", 1.5f);

@@ -15,8 +15,8 @@ public class dayThungconTrol : MonoBehaviour
     /// the renderer is in Sliced or Tiled draw mode.
     /// </summary>
     private void DrawDay() {
-        float distans = Vector2.Distance(transform.position, _joint.position);
+        float distance = Vector2.Distance(transform.position, _joint.position);
         transform.right = _joint.position - transform.position;
-        _render.size = new Vector2(distans, _render.size.y);
+        _render.size = new Vector2(distance, _render.size.y);
     }
 }

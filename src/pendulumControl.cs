@@ -57,8 +57,8 @@ public class pendulumControl : MonoBehaviour
             });
         }
     }
-    private void change(float calue){
+    private void change(float value){
         // Sets the angle on the transform directly rather than through rb2d.
-        transform.eulerAngles = new Vector3(0,0,calue);
+        transform.eulerAngles = new Vector3(0,0,value);
     }
 }
